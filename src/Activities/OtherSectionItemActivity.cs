@@ -242,18 +242,12 @@ namespace obnetra.Activities
                     RunOnUiThread(() =>
                     {
                         mSectionModel = section.Result;
-                        // Setting the text before subscribing keeps the loaded name from marking
-                        // the section as changed.
+                        // Setting the text while no handler is subscribed keeps the loaded name
+                        // from marking the section as changed; each reload subscribes it once.
+                        mOtherSectionNameEd.AfterTextChanged -= OnSectionNameChanged;
                         mOtherSectionNameEd.Text = mSectionModel.Name;
 
-                        // This subscription runs on every reload, so each resume that reloads adds
-                        // another handler; each one marks the data as changed.
-                        mOtherSectionNameEd.AfterTextChanged += (o, v) =>
-                        {
-                            mSectionModel.Name = mOtherSectionNameEd.Text;
-
-                            mAdapter.IsDataChange = true;
-                        };
+                        mOtherSectionNameEd.AfterTextChanged += OnSectionNameChanged;
 
                         // An empty or null entry list leaves the adapter's current list and delete
                         // list untouched.
@@ -271,6 +265,13 @@ namespace obnetra.Activities
                     });
                 });
             }
+        }
+
+        private void OnSectionNameChanged(object o, EventArgs v)
+        {
+            mSectionModel.Name = mOtherSectionNameEd.Text;
+
+            mAdapter.IsDataChange = true;
         }
 
         protected override void OnPause()

@@ -1,0 +1,8 @@
+using AndroidX.AppCompat.App;
+
+namespace obnetra.Activities
+{
+    public class AppCompatLocaleActivity : AppCompatActivity
+    {
+    }
+}
