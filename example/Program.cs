@@ -59,15 +59,20 @@ public static class Device
     public static string Screen()
     {
         var top = Host.Top;
+        if (top == null)
+        {
+            return "== closed ==\n";
+        }
+
         if (top is YesNoCancelDialogActivity)
         {
             return $"== {top.FindViewById<TextView>(Resource.Id.mYesNoCancelTitleTv).Text} ==\n{top.FindViewById<TextView>(Resource.Id.mYesNoCancelDescriptionTv).Text}\nyes / no / cancel\n";
         }
 
-        var name = top?.FindViewById<EditText>(Resource.Id.mOtherSectionNameEd);
-        var screen = top == null ? "== closed ==\n" : $"== {top.FindViewById<Toolbar>(Resource.Id.mActivityOtherSectionItemToolbar).Title} (section {top.Intent.GetIntExtra(Constant.SECTION_ID, -1)}) ==\nname: {name.Text}\n";
-        screen += name?.Error == null ? "" : $"error: {name.Error}\n";
-        for (var i = 0; top != null && Row(top, i) is View row; i++)
+        var name = top.FindViewById<EditText>(Resource.Id.mOtherSectionNameEd);
+        var screen = $"== {top.FindViewById<Toolbar>(Resource.Id.mActivityOtherSectionItemToolbar).Title} (section {top.Intent.GetIntExtra(Constant.SECTION_ID, -1)}) ==\nname: {name.Text}\n";
+        screen += name.Error == null ? "" : $"error: {name.Error}\n";
+        for (var i = 0; Row(top, i) is View row; i++)
         {
             screen += $"{i}: {row.FindViewById<EditText>(Resource.Id.mOtherSectionItemEd).Text}\n";
         }
