@@ -177,9 +177,9 @@ namespace obnetra.Activities
                             // continuation itself runs on a pool thread.
                             RunOnUiThread(() =>
                             {
-                                // Only a Home choice closes the screen after saving; any other
-                                // option id just stays on the screen.
-                                OnOptionsItemSelectedEx(optionId);
+                                // Only a Home choice closes the screen after a save that worked;
+                                // a failed save or any other option id stays on the screen.
+                                if (!t.IsFaulted) OnOptionsItemSelectedEx(optionId);
                                 dialog.Dismiss();
                             });
                         });
