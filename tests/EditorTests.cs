@@ -14,7 +14,7 @@ public class EditorTests
     public EditorTests()
     {
         SqliteAndroid.DatabasePath = Path.GetTempFileName();
-        PreferenceManager.Values["FLAG_KEEP_SCREEN"] = true;
+        PreferenceManager.Values[obnetra.Constants.Constant.FLAG_KEEP_SCREEN] = true;
         new SectionViewModel().InsertOrReplaceWithChildren(new SectionModel { Name = "Jobs", EntryList = new() { new() { Content = "A" }, new() { Content = "B" } } }, true);
         Device.Open(1);
     }
